@@ -52,24 +52,24 @@ public class ForMenuAnimations : MonoBehaviour
 
 		if(downBar != null)
 		{
-			downBar.transform.localScale = Vector3.zero;
+			downBar.transform.localScale = new Vector3(0,0,1);
 		}
 
 		if(title != null)
 		{
-			title.transform.localScale = Vector3.zero;
+			title.transform.localScale = new Vector3(0,0,1);
 		}
 
 		if(viewRect != null)
 		{
-			viewRect.transform.localScale = Vector3.zero;
+			viewRect.transform.localScale = new Vector3(0,0,1);
 		}
 
 		for(int i = 0 ; i < buttons.Length ; i++)
 		{
 			// Buttons collapse only on x. The page's call method then scales x back to 1, so
 			// buttons widen in from a thin line instead of growing from a point.
-			buttons[i].transform.localScale = new Vector3(0,1,0);
+			buttons[i].transform.localScale = new Vector3(0,1,1);
 		}
 
 		// These two pages need to know where the bars rest. OnUpgradePageCall moves them to y 0
@@ -492,7 +492,7 @@ public class ForMenuAnimations : MonoBehaviour
 		
 		// The board is zeroed here because the Animator is not used on this page. It grows back to
 		// full size from 1.2 s to 1.7 s.
-		bgBoard.gameObject.transform.localScale = Vector3.zero;
+		bgBoard.gameObject.transform.localScale = new Vector3(0,0,1);
 		iTween.ScaleTo(bgBoard.gameObject,iTween.Hash("x" ,1 , "y" ,1, "delay" , 1.2f , "islocal" ,true, "time",.5f ,"easetype",iTween.EaseType.linear));
 		
 		iTween.ValueTo(this.gameObject,iTween.Hash("from" , 0 , "to" , 1 , "onupdate" , "FillAmount" , "time" , .8f ,"delay",1.5f,"easeType", iTween.EaseType.linear));
@@ -566,7 +566,7 @@ public class ForMenuAnimations : MonoBehaviour
 		iTween.ValueTo(this.gameObject,iTween.Hash("from",0,"to", 1, "onupdate", "FillAmount" ,"time" ,.5f,"delay",1.5f,"easeType", iTween.EaseType.linear));
 		// viewRect is zeroed again here, even though OnEnable already did so, right before it
 		// grows to 1 between 1 s and 1.5 s.
-		viewRect.transform.localScale = Vector3.zero;
+		viewRect.transform.localScale = new Vector3(0,0,1);
 		iTween.ScaleTo(viewRect.gameObject,iTween.Hash("x" ,1 , "y" ,1, "delay" , 1 , "islocal" ,true, "time",.5f ,"easetype",iTween.EaseType.easeOutQuint));
 		
 		for(int i = 0 ; i < buttons.Length ; i++)

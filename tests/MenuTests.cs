@@ -84,6 +84,7 @@ public class MenuTests
 		Scaled(1, animations.downBar);
 		Scaled(1, animations.title.gameObject);
 		Assert.All(animations.buttons, button => Scaled(1, button));
+		Assert.All(animations.buttons.Append(animations.downBar).Append(animations.title.gameObject), part => Near(1, part.transform.localScale.z));
 		Assert.All(animations.texts, text => Near(1, Alpha(text)));
 		Near(1, animations.titleBG.fillAmount);
 
@@ -104,6 +105,7 @@ public class MenuTests
 		Do("open:ThemeSelection", "wait:2");
 		Assert.Equal(Pages.ThemeSelection, MenuManager._instance._currentPage);
 		Scaled(0.85f, theme.viewRect);
+		Near(1, theme.viewRect.transform.localScale.z);
 		At(new Vector2(0, -450), theme.downBar);
 		Scaled(1, theme.title.gameObject);
 		Do("close:ThemeSelection", "wait:1");
@@ -136,6 +138,7 @@ public class MenuTests
 		Do("open:coinStore", "wait:3");
 		Assert.Equal(Pages.coinStore, MenuManager._instance._currentPage);
 		Scaled(1, coins.viewRect);
+		Near(1, coins.viewRect.transform.localScale.z);
 		Scaled(1, coins.downBar);
 		At(new Vector2(0, -450), coins.downBar);
 		Do("close:coinStore", "wait:1");
@@ -174,6 +177,7 @@ public class MenuTests
 		Assert.True(failed.viewRect.GetComponent<Image>().enabled);
 		Do("wait:1");
 		Scaled(1, failed.bgBoard.gameObject);
+		Near(1, failed.bgBoard.transform.localScale.z);
 		Scaled(1, failed.viewRect);
 		Assert.Equal(1, AdService.asked);
 	}
