@@ -13,7 +13,6 @@ public class MenuCharacter : MonoBehaviour
     {
         // Detaching keeps the parent from moving the character during the tween.
         transform.parent = null;
-        float change = transform.position.x;
         // Moves to fixed world coordinates over half a second at constant speed.
         iTween.MoveTo(gameObject, iTween.Hash("x", -2.29f, "y", 30f, "z", 16.5f, "time", 0.5f, "easeType", iTween.EaseType.linear));
     }
