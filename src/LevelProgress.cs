@@ -19,8 +19,8 @@ public class LevelProgress : MonoBehaviour
     {
         // Random.Range with ints excludes the upper bound, so the index is always valid. An empty
         // array would throw here.
-        loadingBG.sprite = _images[(Random.Range(0, _images.Length))];
-       textDisplay[(Random.Range(0, textDisplay.Length))].SetActive( true);
+        loadingBG.sprite = _images[Random.Range(0, _images.Length)];
+       textDisplay[Random.Range(0, textDisplay.Length)].SetActive( true);
         Time.timeScale = 1;
         // The static name survives scene loads, so a caller sets it before this scene starts. When
         // none was set, the main menu loads.
@@ -47,7 +47,7 @@ public class LevelProgress : MonoBehaviour
             {
                 // For example, 0.8 * 10 = 8, which the fill amount caps at 1, so the bar shows
                 // full from 0.8 on.
-                ProgressBar.fillAmount = ((async.progress) * 10);
+                ProgressBar.fillAmount = async.progress * 10;
             }
             else
             {
