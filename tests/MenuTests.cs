@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs, one test each, then the rules they rest on, all through the example's scene.</summary>
+/// <summary>One test for each page and script, then the rules they rest on, all through the example's scene.</summary>
 public class MenuTests
 {
 	readonly Scene scene;
